@@ -27,7 +27,7 @@ public class EndingAnimation : MonoBehaviour {
 		bFadeBGM = false;
 		// Defaults give 3 + 3*2 + 10 = 19 seconds before the fade out.
 		fEventDuration = FadeDuration + ScrollDelay *2 +ScrollDuration;
-		// Defaults give 13 seconds, the point the BGM fade flag is raised.
+		// Defaults give 13 seconds, the point the music starts to fade.
 		BGMMarker = ScrollDuration + ScrollDelay;
 		
 		transform.position = StartPos;
@@ -49,6 +49,7 @@ public class EndingAnimation : MonoBehaviour {
 			if(!bFadeBGM)
 			{	if(fEventTimer > BGMMarker)
 				{	bFadeBGM = true;
+					FadeOutMusic();
 				}
 			}
 			

@@ -28,6 +28,7 @@ public class GUICinematicskip : MonoBehaviour {
 		if(activated == false)
 		{
 			activated = true;
+			FadeAppear();
 		}
 		
 		// Enter is only read while getInput is true. Clearing it stops a second Enter from

@@ -51,7 +51,7 @@ public class TriggerPlayer : MonoBehaviour {
 		}
 	}
 	
-	void OnTriggerEnd(Collider other)
+	void OnTriggerExit(Collider other)
 	{
 		if (other.CompareTag ("Player"))
 		{
