@@ -27,6 +27,22 @@ public abstract class SceneTest
 		return go;
 	}
 
+	// The main camera and a Player with PlayerShoot and the classes it finds in Start.
+	protected static GameObject Shooter ()
+	{
+		Make("Camera", null, "MainCamera").AddComponent<Camera>();
+		GameObject p = Make("Player", null, "Player");
+		p.AddComponent<BoxCollider>();
+		p.AddComponent<SkeletonAnimation>();
+		p.AddComponent<PlayerProperties>();
+		p.AddComponent<PlayerController>();
+		p.AddComponent<PlayerAnimation>();
+		p.AddComponent<SoundPlayer>();
+		p.AddComponent<PlayerShoot>();
+		Make("Glow", p.transform).AddComponent<Renderer>().gameObject.AddComponent<WeaponFullChargeTrigger>();
+		return p;
+	}
+
 	protected static void Press (KeyCode key)
 	{
 		Host.SetKey(key, true);

@@ -153,7 +153,7 @@ namespace UnityEngine
 
 	public enum AudioRolloffMode { Logarithmic, Linear, Custom }
 
-	/// <summary>Plays nothing aloud; isPlaying holds from Play until Stop or until a non-looping clip has played.</summary>
+	/// <summary>Plays nothing aloud; isPlaying holds from Play until Stop, another clip, or the end of a non-looping clip.</summary>
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
@@ -164,14 +164,16 @@ namespace UnityEngine
 		public AudioRolloffMode rolloffMode;
 		public float panLevel = 1f;
 		float started = -1, delay;
+		AudioClip played;
 
+		// Another clip set since Play is not playing.
 		public bool isPlaying
 		{
-			get { return started >= 0 && clip != null && (loop || Host.realTime - started < delay + clip.length); }
+			get { return started >= 0 && clip != null && clip == played && (loop || Host.realTime - started < delay + clip.length); }
 		}
 
 		public void Play () { PlayDelayed(0); }
-		public void PlayDelayed (float delay) { started = Host.realTime; this.delay = delay; }
+		public void PlayDelayed (float delay) { started = Host.realTime; this.delay = delay; played = clip; }
 		public void Stop () { started = -1; }
 	}
 }

@@ -113,7 +113,7 @@ namespace UnityEngine
 			for (float t = 0; t < seconds - 1e-4f; t += deltaTime) Step(deltaTime);
 		}
 
-		/// <summary>One frame: input, physics, Start and Update, coroutines, LateUpdate, OnGUI, mouse, destroys, level load.</summary>
+		/// <summary>One frame: input, Start, physics, Update, coroutines, LateUpdate, OnGUI, mouse, destroys, level load.</summary>
 		public static void Step (float deltaTime = 1f / 60f)
 		{
 			keysBefore = keysNow; keysNow = new HashSet<KeyCode>(keys);
@@ -123,7 +123,6 @@ namespace UnityEngine
 			Time.deltaTime = deltaTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 
-			Physics();
 			List<MonoBehaviour> live;
 			while ((live = Behaviours().Where(b => !b.started && b.enabled).ToList()).Count > 0)
 				foreach (MonoBehaviour b in live) {
@@ -131,6 +130,7 @@ namespace UnityEngine
 					IEnumerator r = Send(b, "Start", null) as IEnumerator;
 					if (r != null) b.StartCoroutine(r);
 				}
+			Physics();
 			foreach (MonoBehaviour b in Behaviours()) if (b.enabled && b.started && b) Send(b, "Update", null);
 			foreach (MonoBehaviour b in Behaviours())
 				foreach (Routine r in b.routines.ToList()) if (b && Ready(r)) Resume(r);

@@ -111,8 +111,9 @@ public class iTween : MonoBehaviour {
 			object ease = args["easetype"];
 			tween.ease = ease is EaseType ? (EaseType)ease : (EaseType)System.Enum.Parse(typeof(EaseType), (string)ease, true);
 		}
-		// With no delay this begins at once, and a time of 0 also ends and completes here.
-		tween.Step(0f);
+		// The first step is taken on the frame of the call, so a fade that a script restarts every
+		// frame still moves; with no delay it begins at once, and a time of 0 ends and completes here.
+		tween.Step(Time.deltaTime);
 	}
 
 	void Update ()
@@ -151,8 +152,11 @@ public class iTween : MonoBehaviour {
 	void Begin ()
 	{
 		started = true;
+		if (kind == "audio")
+			source = args.Contains("audiosource") ? (AudioSource)args["audiosource"] : GetComponent<AudioSource>();
+		// Fades of different audio sources on one object run side by side.
 		foreach (iTween tween in GetComponents<iTween>())
-			if (tween != this && tween.started && !tween.stopped && tween.kind == kind) tween.Stop();
+			if (tween != this && tween.started && !tween.stopped && tween.kind == kind && tween.source == source) tween.Stop();
 		Vector3 current = Vector3.zero;
 		switch (kind)
 		{
@@ -173,7 +177,6 @@ public class iTween : MonoBehaviour {
 			current = transform.eulerAngles;
 			break;
 		case "audio":
-			source = args.Contains("audiosource") ? (AudioSource)args["audiosource"] : GetComponent<AudioSource>();
 			current = new Vector3(source.volume, source.pitch, 0f);
 			break;
 		}
