@@ -23,11 +23,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Texture2D : Object
-	{
-		public int width, height;
-		public Texture2D (int width, int height) { this.width = width; this.height = height; }
-	}
+	public class Texture2D : Object { }
 
 	public class GUITexture : Behaviour
 	{
@@ -62,11 +58,10 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1f;
 		public bool useGravity = true;
 
-		// ForceMode.Force over one fixed step of 0.02 s.
-		public void AddForce (Vector3 force) { velocity += force * (0.02f / mass); }
+		// ForceMode.Force on a mass of 1 over one fixed step of 0.02 s.
+		public void AddForce (Vector3 force) { velocity += force * 0.02f; }
 		public void AddForce (float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 	}
 
@@ -124,7 +119,6 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
 
 		public static Camera main

@@ -85,7 +85,6 @@ namespace UnityEngine
 		}
 
 		internal static void RequestLoad (string sceneName) { pendingLevel = sceneName; }
-		internal static string SceneName (int index) { return scenes[index].Key; }
 
 		// Awake waits until the whole scene is built, as a loaded scene's objects wake together.
 		static void Build (Action build)

@@ -16,7 +16,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3 (float x, float y) { this.x = x; this.y = y; z = 0; }
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
@@ -27,7 +26,6 @@ namespace UnityEngine
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public void Normalize () { this = normalized; }
 		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { return a + (b - a) * t; }
 		public static Vector3 MoveTowards (Vector3 current, Vector3 target, float maxDistanceDelta)
 		{
 			Vector3 d = target - current;
@@ -139,20 +137,16 @@ namespace UnityEngine
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
 		public static float Abs (float f) { return Math.Abs(f); }
-		public static float Atan (float f) { return (float)Math.Atan(f); }
 		public static float Atan2 (float y, float x) { return (float)Math.Atan2(y, x); }
 		public static float Sin (float f) { return (float)Math.Sin(f); }
 		public static float Cos (float f) { return (float)Math.Cos(f); }
 		public static float Clamp (float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01 (float v) { return Clamp(v, 0, 1); }
-		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static float Pow (float f, float p) { return (float)Math.Pow(f, p); }
 		public static float MoveTowards (float current, float target, float maxDelta)
 		{
 			return Math.Abs(target - current) <= maxDelta ? target : current + Math.Sign(target - current) * maxDelta;
 		}
-		public static float Min (float a, float b) { return a < b ? a : b; }
-		public static float Max (float a, float b) { return a > b ? a : b; }
 
 		// Critically damped spring toward target, as Unity's SmoothDamp.
 		public static float SmoothDamp (float current, float target, ref float currentVelocity, float smoothTime)

@@ -48,7 +48,6 @@ namespace UnityEngine
 		/// <summary>The build's Data folder, where the dialog files are copied.</summary>
 		public static string dataPath { get { return Path.Combine(AppContext.BaseDirectory, "Data"); } }
 		public static void LoadLevel (string name) { Host.RequestLoad(name); }
-		public static void LoadLevel (int index) { Host.RequestLoad(Host.SceneName(index)); }
 		public static void Quit () { Host.QuitRequested = true; Debug.Log("Application.Quit"); }
 	}
 
@@ -65,16 +64,10 @@ namespace UnityEngine
 				if (!File.Exists(file)) continue;
 				object asset;
 				if (!Host.assets.TryGetValue(file, out asset))
-					Host.assets[file] = asset = ext == ".png" ? Picture(file) : ext == ".wav" ? Sound(file) : (object)Prefab(file);
+					Host.assets[file] = asset = ext == ".png" ? new Texture2D { name = Path.GetFileNameWithoutExtension(file) } : ext == ".wav" ? Sound(file) : (object)Prefab(file);
 				if (systemTypeInstance.IsInstanceOfType(asset)) return (Object)asset;
 			}
 			return null;
-		}
-
-		static Texture2D Picture (string file)
-		{
-			byte[] b = File.ReadAllBytes(file);
-			return new Texture2D(b[16] << 24 | b[17] << 16 | b[18] << 8 | b[19], b[20] << 24 | b[21] << 16 | b[22] << 8 | b[23]) { name = Path.GetFileNameWithoutExtension(file) };
 		}
 
 		// A PCM wave: its length is the data size over the bytes per second.
@@ -147,7 +140,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log (object message) { Console.WriteLine(message); }
-		public static void LogError (object message) { Console.Error.WriteLine(message); }
 		public static void DrawRay (Vector3 start, Vector3 dir) { }
 	}
 
