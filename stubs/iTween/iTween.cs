@@ -14,7 +14,7 @@ public class iTween : MonoBehaviour {
 	GameObject onCompleteTarget;
 	float time, delay, percent;
 	EaseType ease = EaseType.easeOutExpo;
-	bool pingPong, isLocal, started, stopped;
+	bool pingPong, isLocal, begun, stopped;
 	Vector3 from, to;
 	AudioSource source;
 	Renderer[] renderers;
@@ -126,7 +126,7 @@ public class iTween : MonoBehaviour {
 		if (stopped) return;
 		delay -= deltaTime;
 		if (delay > 0) return;
-		if (!started) Begin();
+		if (!begun) Begin();
 		percent = time > 0 ? percent + deltaTime / time : 1f;
 		if (percent >= 1 && pingPong)
 		{
@@ -151,12 +151,12 @@ public class iTween : MonoBehaviour {
 	/// </summary>
 	void Begin ()
 	{
-		started = true;
+		begun = true;
 		if (kind == "audio")
 			source = args.Contains("audiosource") ? (AudioSource)args["audiosource"] : GetComponent<AudioSource>();
 		// Fades of different audio sources on one object run side by side.
 		foreach (iTween tween in GetComponents<iTween>())
-			if (tween != this && tween.started && !tween.stopped && tween.kind == kind && tween.source == source) tween.Stop();
+			if (tween != this && tween.begun && !tween.stopped && tween.kind == kind && tween.source == source) tween.Stop();
 		Vector3 current = Vector3.zero;
 		switch (kind)
 		{
