@@ -28,48 +28,32 @@ namespace UnityEngine
 			go.transform.root.gameObject.kept = true;
 		}
 
+		// Copies a GameObject with its children and components; the copies wake at once.
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation)
 		{
-			Object copy = Instantiate(original);
-			Transform t = copy is GameObject ? ((GameObject)copy).transform : ((Component)copy).transform;
-			t.position = position;
-			t.rotation = rotation;
+			var made = new List<Component>();
+			GameObject copy = Clone((GameObject)original, null, made);
+			copy.name += "(Clone)";
+			copy.transform.position = position;
+			copy.transform.rotation = rotation;
+			foreach (Component c in made)
+				Host.Awaken(c);
 			return copy;
 		}
 
-		public static Object Instantiate (Object original)
-		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
-			var map = new Dictionary<object, object>();
-			var made = new List<Component>();
-			GameObject copy = Clone(source, null, map, made);
-			copy.name = source.name + "(Clone)";
-			foreach (Component c in made)
-				c.RemapFields(map);
-			foreach (Component c in made)
-				Host.Awaken(c);
-			if (original is GameObject) return copy;
-			return (Object)map[original];
-		}
-
-		static GameObject Clone (GameObject source, Transform parent, Dictionary<object, object> map, List<Component> made)
+		static GameObject Clone (GameObject source, Transform parent, List<Component> made)
 		{
 			var go = new GameObject(source.name);
 			go.tag = source.tag;
-			map[source] = go;
 			Transform st = source.transform;
 			go.transform.localPosition = st.localPosition;
 			go.transform.localRotation = st.localRotation;
 			go.transform.localScale = st.localScale;
 			if (parent != null) go.transform.SetParentLocal(parent);
-			map[st] = go.transform;
-			foreach (Component c in source.components.Skip(1)) {
-				Component n = c.CloneFor(go);
-				map[c] = n;
-				made.Add(n);
-			}
+			foreach (Component c in source.components.Skip(1))
+				made.Add(c.CloneFor(go));
 			foreach (Transform child in st.children.ToList())
-				Clone(child.gameObject, go.transform, map, made);
+				Clone(child.gameObject, go.transform, made);
 			return go;
 		}
 	}
@@ -171,16 +155,6 @@ namespace UnityEngine
 			n.destroyedSelf = false;
 			go.components.Add(n);
 			return n;
-		}
-
-		// References into the copied hierarchy point at the copies, as Unity does.
-		internal void RemapFields (Dictionary<object, object> map)
-		{
-			if (!(this is MonoBehaviour)) return;
-			foreach (FieldInfo f in GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) {
-				object v = f.GetValue(this);
-				if (v != null && map.ContainsKey(v)) f.SetValue(this, map[v]);
-			}
 		}
 	}
 
