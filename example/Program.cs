@@ -38,7 +38,7 @@ static class Program
 	{
 		for (float t = 0; t < seconds; t += 1f / 60f) {
 			Host.Step(1f / 60f);
-			Report("level", ref level, Application.loadedLevelName);
+			if (Report("level", ref level, Application.loadedLevelName)) volumes = null;
 			GameObject settings = GameObject.Find("GlobalSettings");
 			if (settings != null) {
 				GlobalVar v = settings.GetComponent<GlobalVar>();
@@ -50,11 +50,12 @@ static class Program
 		}
 	}
 
-	static void Report (string what, ref string last, string now)
+	static bool Report (string what, ref string last, string now)
 	{
-		if (now == last) return;
+		if (now == last) return false;
 		last = now;
 		Console.WriteLine(Time.time.ToString("00.00") + "s " + what + ": " + (now.Length > 0 ? now : "nothing"));
+		return true;
 	}
 
 	// What a player would see: enabled GUITextures on the screen and not transparent, and opaque enough renderers.
