@@ -30,8 +30,8 @@ namespace UnityEngine
 		static string pendingLevel;
 		static GUITexture hovered, pressed;
 
-		internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), lastKeys = new HashSet<KeyCode>();
-		internal static readonly HashSet<string> buttons = new HashSet<string>(), lastButtons = new HashSet<string>();
+		internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+		internal static readonly HashSet<string> buttons = new HashSet<string>();
 		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		internal static HashSet<KeyCode> keysNow = new HashSet<KeyCode>(), keysBefore = new HashSet<KeyCode>();
 		internal static HashSet<string> buttonsNow = new HashSet<string>(), buttonsBefore = new HashSet<string>();

@@ -149,9 +149,7 @@ namespace UnityEngine
 		public static void DrawWireSphere (Vector3 center, float radius) { }
 	}
 
-	public class YieldInstruction { }
-
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds (float seconds) { this.seconds = seconds; }
