@@ -59,17 +59,15 @@ public class CaterpillarAnimationScript : MonoBehaviour
 
             if (caterpillarHandler.beingHit)
             {
-                // The second SetAnimation replaces "BeingAttacked" straight away, so only a
-                // one-shot "Moving" ends up playing.
                 animMainState.SetAnimation("BeingAttacked", false);
-                animMainState.SetAnimation("Moving", false);
+                animMainState.AddAnimation("Moving", true);
 
                 caterpillarHandler.beingHit = false;
             }
-            // correct is never cleared here, so "Death" is restarted every frame while it is set.
             if (caterpillarHandler.correct)
             {
                 animMainState.SetAnimation("Death", false);  
+                caterpillarHandler.correct = false;
             }
             
         }

@@ -73,6 +73,7 @@ public class CreditsPage : MonoBehaviour {
 	
 	public void VanishCredits()
 	{
+		iTween.StopByName(gameObject, "ScrollTween");
 		Vector3 BackPos = 			new Vector3(0.0f, 0.3f, 0.0f);
 		iTween.FadeTo(Vignette, 1.0f, 2.0f);
 		iTween.MoveTo(SplashGrp, BackPos, 5f);

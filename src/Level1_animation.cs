@@ -54,7 +54,7 @@ public class Level1_animation : MonoBehaviour {
 		GameObject bg1 = GameObject.Find ("level1_bg_1");
 		if(bg1){
 			//fade
-			iTween.FadeTo(bg1.gameObject, iTween.Hash("alpha", 0.0f, "duration", 5.0f, "onCompleteTarget", gameObject , "oncomplete", "EnableNextAnimation"));
+			iTween.FadeTo(bg1.gameObject, iTween.Hash("alpha", 0.0f, "time", 5.0f, "onCompleteTarget", gameObject , "oncomplete", "EnableNextAnimation"));
 			
 			if(MainCamera){
 				isFading = true;
@@ -224,7 +224,7 @@ public class Level1_animation : MonoBehaviour {
 								iTween.FadeTo(exclamMark.gameObject, 1.0f, 0.05f);
 								iTween.PunchRotation(exclamMark.gameObject, new Vector3(0,0,90f), 0.5f);
 								iTween.FadeTo(exclamMark.gameObject, iTween.Hash("alpha", 0.0f, 
-													"duration", 0.2f,
+													"time", 0.2f,
 													"delay", 0.5f));
 							}
 						
@@ -236,7 +236,7 @@ public class Level1_animation : MonoBehaviour {
 								iTween.FadeTo(exclamMark2.gameObject, 1.0f, 0.05f);
 								iTween.PunchRotation(exclamMark2.gameObject, new Vector3(0,0,90f), 0.5f);
 								iTween.FadeTo(exclamMark2.gameObject, iTween.Hash("alpha", 0.0f, 
-													"duration", 0.2f,
+													"time", 0.2f,
 													"delay", 0.5f,
 													"onCompleteTarget", gameObject, "onComplete", "run"));
 							}

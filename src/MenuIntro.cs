@@ -108,6 +108,7 @@ public class MenuIntro : MonoBehaviour {
 	
 	public void OutroAnimation(string LevelName)
 	{
+		bFadeInMusic = false;
 		bFadeOutMusic = true;
 		HideButtons();
 		iTween.FadeTo(BG, 0, 2);

@@ -291,10 +291,8 @@ public class SoundEnvironment : MonoBehaviour
     {
         int playIndex;
 
-        // The upper bound is exclusive, so only Totem1 to Totem4 are chosen.
-        playIndex = Random.Range(0, 4);
-        // Fixed at 1.0 and so ignores the global SFX volume.
-        TotemPuzzle_AudioSrc.volume = 1.0f;
+        playIndex = Random.Range(0, 5);
+        TotemPuzzle_AudioSrc.volume = volume;
         TotemPuzzle_AudioSrc.clip = TotemPuzzle_SFXClips[playIndex];
         TotemPuzzle_AudioSrc.Play();
     }
@@ -362,10 +360,9 @@ public class SoundEnvironment : MonoBehaviour
      * ***********************************************************************/
     public void PlayWorldAppearSFX()
     {
-        // Picks 0 to 2, so ObjAppear4 is never played; volume ignores the global setting.
-        int playIndex = Random.Range(0, 3);
+        int playIndex = Random.Range(0, 4);
 
-        ObjAppear_AudioSrc.volume = 1.0f;
+        ObjAppear_AudioSrc.volume = volume;
         ObjAppear_AudioSrc.clip = ObjAppear_SFXClips[playIndex];
         ObjAppear_AudioSrc.Play();
     }
@@ -459,8 +456,7 @@ public class SoundEnvironment : MonoBehaviour
     private AudioSource worldSource;
     public void PlayRockHitSFX()
     {
-        // Range(0, 1) always returns 0, so only the first rock clip plays.
-        playIndex = Random.Range(0, 1);
+        playIndex = Random.Range(0, 2);
 
         if (sfxRockHit[playIndex] != null)
         {

@@ -28,6 +28,7 @@ public class Spike : MonoBehaviour
 		if(other.CompareTag("Player"))
 		{
 			other.GetComponent<PlayerProperties>().TakeDamage(damageValue);
+			StartCoroutine(Cooldown());
 		}
 		else
 		{

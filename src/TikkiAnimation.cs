@@ -16,6 +16,7 @@ public class TikkiAnimation : MonoBehaviour {
     private Spine.AnimationStateData stateData;
 
     public bool isMoving; // tikki's variable
+    private bool showsMoving;
 
    // Use this for initialization
     void Start()
@@ -41,16 +42,13 @@ public class TikkiAnimation : MonoBehaviour {
     {
         animMainState.Update(Time.deltaTime);
 
-        // Setting the animation every frame restarts the track each frame.
-        if (isMoving)
+        // The animation is set only when it changes, so each loop plays through.
+        if (isMoving != showsMoving)
         {
-            animMainState.SetAnimation("Moving", true);
-            isMoving = false;
+            animMainState.SetAnimation(isMoving ? "Moving" : "Idle", true);
+            showsMoving = isMoving;
         }
-        else
-        {
-            animMainState.SetAnimation("Idle", true);
-        }
+        isMoving = false;
 
         animMainState.Apply(skeleton);
     }

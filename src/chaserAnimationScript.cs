@@ -26,12 +26,11 @@ public class chaserAnimationScript : MonoBehaviour {
 	IEnumerator checkIfOrbIsTriggered(){
 		GameObject OrbTrigger_chaser = GameObject.Find("OrbTrigger_chaser");
 		if(OrbTrigger_chaser.GetComponent<OrbTrigger>().isActive){			
+			// The state advances before the 0.2 s wait, so one orb hit starts this only once.
+			this.anime = 2;
 			yield return new WaitForSeconds(0.2f);
 			GameObject EnemyGhost_wall_of_flesh = GameObject.Find("EnemyGhost_wall_of_flesh");
 			EnemyGhost_wall_of_flesh.GetComponent<EnemyGhost> ().activateEye = true;
-			// The state advances only after the 0.2 s wait, so coroutines started on earlier
-			// frames are still pending.
-			this.anime = 2;
 			GameObject TriggerDialog = GameObject.Find("TriggerDialog");
 			TriggerDialog.GetComponent<TriggerDialog>().ActivateDialog("data/Level12.xml");
 			ChangeBGM();
@@ -126,7 +125,6 @@ public class chaserAnimationScript : MonoBehaviour {
 	void Update () {
 		if(this.anime == 1)
 		{
-			// A new coroutine starts every frame while anime is 1.
 			StartCoroutine(checkIfOrbIsTriggered());
 		}
 		if(this.anime == 2){

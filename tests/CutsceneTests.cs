@@ -3,6 +3,13 @@ using Xunit;
 
 public class CutsceneTests : SceneTest
 {
+	// Counts the music player's fade-outs of its main source, as iTween reports them to the object.
+	class MainFades : MonoBehaviour
+	{
+		public int count;
+		void OnFadeoutSourceMainComplete () { count++; }
+	}
+
 	static GameObject Spine (string name)
 	{
 		GameObject g = Make(name);
@@ -31,6 +38,7 @@ public class CutsceneTests : SceneTest
 			Spine("Siri").AddComponent<SiriAnimationScript>();
 			Spine("door").AddComponent<DoorAnimationScript>();
 			Make("level1_bg_1").AddComponent<Renderer>();
+			Make("Exclam_Mark").AddComponent<Renderer>();
 			Make("snow");
 			card = Make("ChapterDisplay");
 			card.AddComponent<Renderer>();
@@ -66,7 +74,9 @@ public class CutsceneTests : SceneTest
 		DialogTests.Next();
 		Host.Step();
 		Assert.Null(GameObject.Find("snow"));
-		for (int i = 0; i < 600 && !DialogTests.Gui.Activate; i++) Host.Step();
+		int waited = 0;
+		for (; waited < 600 && !DialogTests.Gui.Activate; waited++) Host.Step();
+		Assert.InRange(waited, 290, 310);
 		Assert.NotEqual(0f, Skeleton("Player").FindBone("neck").rotation);
 		Assert.Equal("Data/Level1_2.xml", DialogTests.Gui.DialogPath);
 		Host.Run(4.1f);
@@ -74,6 +84,7 @@ public class CutsceneTests : SceneTest
 		Assert.Equal(10f, Skeleton("Player").FindBone("neck").rotation);
 		Host.Run(1f);
 		Assert.Equal("Captured", Skeleton("Siri").Animation);
+		Assert.Equal(0f, GameObject.Find("Exclam_Mark").renderer.material.color.a);
 		Host.Run(7.9f);
 		Assert.Equal(new Vector3(-103f, 9.34f, 0), GameObject.Find("PlayerFocus").transform.position);
 		Assert.Equal("Close", Skeleton("door").Animation);
@@ -135,6 +146,7 @@ public class CutsceneTests : SceneTest
 			g.AddComponent<AudioSource>().clip = new AudioClip("main", 60);
 			bgm = g.AddComponent<GlobalBgmPlayer>();
 			bgm.bgmSecond = new AudioClip("second", 60);
+			g.AddComponent<MainFades>();
 			Make("chaser").AddComponent<chaserAnimationScript>();
 		});
 		Host.Step();
@@ -143,6 +155,7 @@ public class CutsceneTests : SceneTest
 		Assert.True(wall.GetComponent<EnemyGhost>().activateEye && Cinematic);
 		Assert.Equal("data/Level12.xml", DialogTests.Gui.DialogPath);
 		Assert.True(bgm.SourceMain.clip == bgm.bgmSecond && bgm.SourceMain.isPlaying);
+		Assert.Equal(1, bgm.GetComponent<MainFades>().count);
 		Host.Run(7.5f);
 		Assert.False(Cinematic);
 		Assert.True(wall.audio.isPlaying);

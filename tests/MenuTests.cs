@@ -21,7 +21,7 @@ public class MenuTests : SceneTest
 		return go;
 	}
 
-	// Job 1: the intro reveals the buttons; Start plays the outro, stores the slider volumes and loads the level.
+	// Job 1: the intro reveals the buttons; Start, clicked while the music still fades in, plays the outro, stores the slider volumes and loads the level.
 	[Fact]
 	public void IntroRevealsButtonsAndStartLoadsLevelWithSliderVolumes ()
 	{
@@ -36,9 +36,8 @@ public class MenuTests : SceneTest
 		Transform buttons = F("Buttons").transform;
 		Assert.Equal(-1, buttons.position.y, 3);
 		Assert.Equal(0, F("Start").guiTexture.color.a, 3);
-		Host.Run(3.5f);
-		Assert.Equal(-0.03f, buttons.position.y, 3);
-		Assert.Equal(0.5f, F("Start").guiTexture.color.a, 3);
+		Host.Run(1.5f);
+		Assert.True(buttons.position.y > -0.5f && F("Start").guiTexture.color.a > 0.2f);
 		F("MusicSlider").GetComponent<VolumeControl>().MusicVolume = 0.75f;
 		F("SFXSlider").GetComponent<VolumeControl>().MusicVolume = 0.25f;
 		AudioSource menuMusic = F("Camera").audio;
@@ -90,7 +89,7 @@ public class MenuTests : SceneTest
 		Assert.Equal(-0.03f, buttons.position.y, 3);
 	}
 
-	// Job 3: Credits scroll up; past CreditsEndPosY they reset, fade out, and the buttons come back.
+	// Job 3: Credits scroll up; past CreditsEndPosY they reset, fade out, and the buttons come back; closed early, they stop.
 	[Fact]
 	public void CreditsScrollThenVanishAndButtonsReturn ()
 	{
@@ -109,6 +108,15 @@ public class MenuTests : SceneTest
 		Assert.Equal(0, credits.renderer.material.color.a, 3);
 		Assert.Equal(-0.03f, buttons.position.y, 3);
 		Assert.Equal(-1, back.transform.position.y, 2);
+		// Closed early, the credits scroll no further: the options opened next stay.
+		Click(F("Credits"));
+		Host.Run(2);
+		Press(KeyCode.Escape);
+		Host.Run(5.5f);
+		Click(F("Options"));
+		Host.Run(11);
+		Assert.Equal(-1, buttons.position.y, 3);
+		Assert.Equal(0.1f, back.transform.position.x, 3);
 	}
 
 	// Job 4: Quit shows the prompt; No hides it and brings the buttons back, Yes quits.

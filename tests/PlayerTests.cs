@@ -153,12 +153,13 @@ public class PlayerTests : SceneTest
 		teeth(3);
 		Host.Run(0.1f);
 		Assert.NotNull(Find("poison(Clone)"));
-		for (int i = 0; i < 5; i++) {
-			Assert.False(p.GetComponent<PlayerProperties>().Dead);
+		// A second touch within the spike's cooldown does no harm.
+		for (int i = 0; i < 10; i++) {
+			Assert.Equal(10 - (i + 1) / 2 * 2, p.GetComponent<PlayerProperties>().Health);
 			p.transform.position = Vector3.zero;
 			Host.Step();
 			p.transform.position = new Vector3(0, 5, 0);
-			Host.Step();
+			Host.Run(i % 2 == 0 ? 0.1f : 2);
 		}
 		Assert.True(p.GetComponent<PlayerProperties>().Dead);
 	}

@@ -123,8 +123,14 @@ public class SoundTests : SceneTest
 		settings.SFXVolume = 0.4f;
 		Host.Step();
 		env.PlayDoorSFX(); env.PlayDoorCloseSFX(); env.PlayDoorOpenSFX(); env.PlayerTeleport(); env.PlayArrowHitWall(); env.PlayRockHitSFX(); crystal.PlayShootSfx();
-		foreach (string clip in new[] { "fx0", "fx6", "fx7", "fx8", "ArrowImpact", "Rock_Fall1" }) Plays(env, clip, 0.4f);
+		foreach (string clip in new[] { "fx0", "fx6", "fx7", "fx8", "ArrowImpact", "Rock_Fall" }) Plays(env, clip, 0.4f);
 		Plays(crystal, "MissileSFX", 0.4f);
+		var heard = new System.Collections.Generic.HashSet<string>();
+		for (int i = 0; i < 60; i++) {
+			env.PlayCubePuzzleSFX(); env.PlayWorldAppearSFX(); env.PlayRockHitSFX();
+			heard.UnionWith(env.GetComponentsInChildren<AudioSource>().Where(a => a.isPlaying && a.volume == 0.4f).Select(a => a.clip.name));
+		}
+		Assert.Superset(new System.Collections.Generic.HashSet<string> { "Totem5", "ObjAppear4", "Rock_Fall2" }, heard);
 		env.PlayChapter4Sequence();
 		Plays(env, "Wall_Rise_C4", 0.4f);
 		Host.Run(1.1f);
