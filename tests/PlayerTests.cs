@@ -164,7 +164,7 @@ public class PlayerTests : SceneTest
 		Assert.True(p.GetComponent<PlayerProperties>().Dead);
 	}
 
-	// Job 14: an arrow through a poison mushroom turns poison and breaks the crystal; the leak stuns a mushroom that stuns the next arrow.
+	// Job 14: an arrow through a poison mushroom turns poison and breaks the crystal; the leak stuns and grows a mushroom that stuns the next arrow.
 	[Fact]
 	public void ArrowsTurnPoisonAndStunAndWaterLeaks ()
 	{
@@ -201,6 +201,13 @@ public class PlayerTests : SceneTest
 		Host.Run(0.3f);
 		Assert.Equal(Bullet.ArrowType.STUN, Find("Bullet(Clone)").GetComponent<Bullet>().arrowType);
 		Assert.NotNull(Find("ElectricParticle(Clone)"));
+		Assert.InRange(stunM.transform.parent.localScale.x, 2.4f, 2.5f);
+		// A second arrow at the water, its crystal gone, stops nothing else.
+		Host.SetPointer(1280, 360);
+		Host.Run(0.7f);
+		Hold(1.1f);
+		Host.Run(0.3f);
+		Assert.Equal(Bullet.ArrowType.POISON, Find("Bullet(Clone)").GetComponent<Bullet>().arrowType);
 	}
 
 	// Job 15: the camera follows the focus, which leads the player; a shake holds the player in cinematic mode, unless already in one.

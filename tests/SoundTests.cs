@@ -83,12 +83,16 @@ public class SoundTests : SceneTest
 		Assert.True(p.SourceEnd.isPlaying);
 	}
 
-	// Job 10: the logo music waits its start delay, carries into the menu and fades out after fadeOutDelay.
+	// Job 10: the logo music waits its start delay, carries into the menu and fades out after fadeOutDelay; one without a source stops no other.
 	[Fact]
 	public void LogoMusicPlaysAfterDelayAndFades ()
 	{
 		AudioSource a = null;
-		Load("Logo", () => { a = At("Opening", new AudioClip("Logo", 30), false); a.gameObject.AddComponent<GlobalOpening>().startdelay = 2; });
+		Load("Logo", () => {
+			Make("Silent").AddComponent<GlobalOpening>();
+			a = At("Opening", new AudioClip("Logo", 30), false);
+			a.gameObject.AddComponent<GlobalOpening>().startdelay = 2;
+		});
 		Host.Run(1.9f);
 		Assert.False(a.isPlaying);
 		Host.Run(0.2f);

@@ -108,7 +108,9 @@ public class WorldTests : SceneTest
 		});
 		g.GetComponent<followValeriusEnemy>().setPosition();
 		v.transform.position = new Vector3(13, 4, 2);
-		Host.Run(0.9f);
+		Host.Run(0.4f);
+		Assert.InRange(t.transform.position.y, 8.5f, 9);
+		Host.Run(0.5f);
 		Assert.Equal(new Vector3(14, 5, 0), f.transform.position);
 		Assert.Equal(new Vector3(15, 5, 0), g.transform.position);
 		Assert.Equal("3", t.GetComponent<TextMesh>().text);

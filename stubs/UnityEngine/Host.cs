@@ -101,7 +101,7 @@ namespace UnityEngine
 		internal static void Awaken (Component c)
 		{
 			if (asleep != null) { asleep.Add(c); return; }
-			if (c is MonoBehaviour) Send(c, "Awake", null);
+			if (c is MonoBehaviour) Call(c, "Awake");
 			AudioSource a = c as AudioSource;
 			if (a != null && a.playOnAwake && a.clip != null) a.Play();
 		}
@@ -126,16 +126,16 @@ namespace UnityEngine
 			while ((live = Behaviours().Where(b => !b.started && b.enabled).ToList()).Count > 0)
 				foreach (MonoBehaviour b in live) {
 					b.started = true;
-					IEnumerator r = Send(b, "Start", null) as IEnumerator;
+					IEnumerator r = Call(b, "Start") as IEnumerator;
 					if (r != null) b.StartCoroutine(r);
 				}
 			Physics();
-			foreach (MonoBehaviour b in Behaviours()) if (b.enabled && b.started && b) Send(b, "Update", null);
+			foreach (MonoBehaviour b in Behaviours()) if (b.enabled && b.started && b) Call(b, "Update");
 			foreach (MonoBehaviour b in Behaviours())
 				foreach (Routine r in b.routines.ToList()) if (b && Ready(r)) Resume(r);
-			foreach (MonoBehaviour b in Behaviours()) if (b.enabled && b.started && b) Send(b, "LateUpdate", null);
+			foreach (MonoBehaviour b in Behaviours()) if (b.enabled && b.started && b) Call(b, "LateUpdate");
 			Drawn.Clear();
-			foreach (MonoBehaviour b in Behaviours()) if (b.enabled && b.started && b) Send(b, "OnGUI", null);
+			foreach (MonoBehaviour b in Behaviours()) if (b.enabled && b.started && b) Call(b, "OnGUI");
 			Mouse();
 
 			foreach (KeyValuePair<Object, float> d in destroys.ToList())
@@ -172,9 +172,13 @@ namespace UnityEngine
 			return true;
 		}
 
+		// A coroutine that throws is printed and ends.
 		internal static void Resume (Routine r)
 		{
-			if (!r.body.MoveNext()) {
+			bool more = false;
+			try { more = r.body.MoveNext(); }
+			catch (Exception e) { Debug.Log(e); }
+			if (!more) {
 				r.done = r.handle.done = true;
 				r.owner.routines.Remove(r);
 				return;
@@ -195,6 +199,13 @@ namespace UnityEngine
 				catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
 			}
 			return null;
+		}
+
+		// A script's exception is printed and the frame goes on with the other scripts, as in Unity.
+		internal static object Call (Component target, string methodName, object value = null)
+		{
+			try { return Send(target, methodName, value); }
+			catch (Exception e) { Debug.Log(e); return null; }
 		}
 
 		internal static Type FindType (string name)

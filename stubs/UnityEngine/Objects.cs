@@ -115,7 +115,7 @@ namespace UnityEngine
 		public void SendMessage (string methodName, object value = null)
 		{
 			foreach (Component c in components.ToList())
-				if (c is MonoBehaviour) Host.Send(c, methodName, value);
+				if (c is MonoBehaviour) Host.Call(c, methodName, value);
 		}
 	}
 

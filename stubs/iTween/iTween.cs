@@ -12,7 +12,7 @@ public class iTween : MonoBehaviour {
 	string kind, form, key, tweenName, onComplete;
 	Hashtable args;
 	GameObject onCompleteTarget;
-	float time, delay, percent;
+	float time, delay, percent, eased;
 	EaseType ease = EaseType.easeOutExpo;
 	bool pingPong, isLocal, begun, stopped;
 	Vector3 from, to;
@@ -94,6 +94,9 @@ public class iTween : MonoBehaviour {
 
 	static void Launch (GameObject target, string kind, string form, string key, Hashtable args)
 	{
+		// A tween the same as one running on the object is dropped, and that one goes on.
+		foreach (iTween running in target.GetComponents<iTween>())
+			if (!running.stopped && running.kind == kind && running.form == form && Same(running.args, args)) return;
 		iTween tween = target.AddComponent<iTween>();
 		tween.kind = kind;
 		tween.form = form;
@@ -114,6 +117,14 @@ public class iTween : MonoBehaviour {
 		// The first step is taken on the frame of the call, so a fade that a script restarts every
 		// frame still moves; with no delay it begins at once, and a time of 0 ends and completes here.
 		tween.Step(Time.deltaTime);
+	}
+
+	static bool Same (Hashtable a, Hashtable b)
+	{
+		if (a.Count != b.Count) return false;
+		foreach (DictionaryEntry entry in a)
+			if (!b.Contains(entry.Key) || !Equals(entry.Value, b[entry.Key])) return false;
+		return true;
 	}
 
 	void Update ()
@@ -195,6 +206,12 @@ public class iTween : MonoBehaviour {
 	{
 		float e = Ease(p);
 		Vector3 value = from + (to - from) * e;
+		// A "by" tween adds each frame's step to where the object is then.
+		if (form == "by")
+		{
+			value = (kind == "rotate" ? transform.eulerAngles : isLocal ? transform.localPosition : transform.position) + (to - from) * (e - eased);
+			eased = e;
+		}
 		switch (kind)
 		{
 		case "fade":
