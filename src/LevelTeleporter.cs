@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Portal to levelToGo. PortalAnimationScript reads and clears isMoving and isCollide.
+/// Portal to levelToGo. PortalAnimationScript reads and clears isMoving and isCollide. The level's
+/// TrackPlayer, on an object named "TrackPlayer", sends its data as the player enters.
 /// </summary>
 public class LevelTeleporter : MonoBehaviour {
 
@@ -24,6 +25,9 @@ public class LevelTeleporter : MonoBehaviour {
 			isCollide = true;
 			if(soundWorld)
 				soundWorld.GetComponent<SoundEnvironment>().PlayerTeleport();
+			GameObject trackPlayer = GameObject.Find("TrackPlayer");
+			if(trackPlayer)
+				trackPlayer.GetComponent<TrackPlayer>().SendData();
 			Application.LoadLevel(levelToGo);
 		}
 	}

@@ -4,7 +4,8 @@ using UnityEngine;
 /// Pause menu of a level; Escape pauses and resumes. Time stands still while paused, so screens are
 /// shown and hidden by switching their GUITextures on and off, not by tweens. Its children, found
 /// by name: "PauseScreen" (the pause menu itself) and the screens "PauseOptions", "PauseTutorial",
-/// "PauseCredits" and "PauseConfirmQuit"; resuming hides all of them.
+/// "PauseCredits" and "PauseConfirmQuit"; resuming hides all of them. While paused, a click on an
+/// entry of PauseScreen, "Options", "Tutorial", "Credits" or "Quit", shows that entry's screen.
 /// </summary>
 public class PauseMenu : MonoBehaviour {
 	public bool PauseGame;
@@ -41,6 +42,21 @@ public class PauseMenu : MonoBehaviour {
 				ShowScreen(gameObject, false);
 			}
 		}
+
+		if(PauseGame && Input.GetMouseButtonDown(0))
+		{
+			ShowOnClick("Options", OptionsScreen);
+			ShowOnClick("Tutorial", TutorialScreen);
+			ShowOnClick("Credits", CreditsScreen);
+			ShowOnClick("Quit", ConfirmQuitScreen);
+		}
+	}
+
+	void ShowOnClick(string entry, GameObject screen)
+	{
+		Transform button = PauseScreen.transform.FindChild(entry);
+		if(button && button.guiTexture.HitTest(Input.mousePosition))
+			ShowScreen(screen, true);
 	}
 	
 	public void HideOptions()

@@ -139,7 +139,7 @@ public class MenuTests : SceneTest
 		Assert.True(Host.QuitRequested);
 	}
 
-	// Job 5: Escape pauses and blocks aiming; back closes the screens, No the prompt, Yes goes to MainMenu.
+	// Job 5: Escape pauses and blocks aiming; its entries open their screens; back closes the screens, No the prompt, Yes goes to MainMenu.
 	[Fact]
 	public void PauseBlocksAimAndItsButtonsCloseScreensOrLeave ()
 	{
@@ -150,6 +150,8 @@ public class MenuTests : SceneTest
 			pause.AddComponent<PauseMenu>();
 			foreach (string s in new[] { "PauseScreen", "PauseOptions", "PauseTutorial", "PauseCredits", "PauseConfirmQuit" })
 				Tex(s, pause.transform, 0.5f, 0.5f, 1);
+			for (int i = 0; i < 4; i++)
+				Tex(new[] { "Options", "Tutorial", "Credits", "Quit" }[i], F("PauseScreen").transform, 0.2f + 0.2f * i, 0.9f, 2);
 			Tex("Back", F("PauseOptions").transform, 0.1f, 0.1f, 5).AddComponent<BackButon>().ForPauseMenu = true;
 			ConfirmButtons c = Tex("Yes", F("PauseConfirmQuit").transform, 0.4f, 0.4f, 5).AddComponent<ConfirmButtons>();
 			c.ForPauseMenu = c.ThisIsYesBtn = true;
@@ -180,17 +182,19 @@ public class MenuTests : SceneTest
 		Host.Step();
 		Assert.False(shoot.Aim);
 		Host.SetButton("Fire1", false);
-		foreach (GUITexture t in new[] { options.guiTexture, F("Back").guiTexture, tutorial.guiTexture, credits.guiTexture })
-			t.enabled = true;
+		Click(F("Options"));
+		Click(F("Tutorial"));
+		Click(F("Credits"));
+		Assert.True(options.guiTexture.enabled && F("Back").guiTexture.enabled && tutorial.guiTexture.enabled && credits.guiTexture.enabled);
+		Assert.False(quit.guiTexture.enabled);
 		Click(F("Back"));
 		Assert.False(options.guiTexture.enabled || F("Back").guiTexture.enabled || tutorial.guiTexture.enabled || credits.guiTexture.enabled);
-		foreach (GUITexture t in quit.GetComponentsInChildren<GUITexture>())
-			t.enabled = true;
+		Click(F("Quit"));
+		Assert.True(quit.guiTexture.enabled && F("Yes").guiTexture.enabled);
 		Click(F("No"));
 		Assert.False(quit.guiTexture.enabled || F("Yes").guiTexture.enabled);
 		Assert.Equal(0, Time.timeScale);
-		foreach (GUITexture t in quit.GetComponentsInChildren<GUITexture>())
-			t.enabled = true;
+		Click(F("Quit"));
 		Assert.True(bgm.SourceMain.isPlaying);
 		Click(F("Yes"));
 		Assert.Equal("MainMenu", Application.loadedLevelName);

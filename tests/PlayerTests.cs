@@ -200,8 +200,9 @@ public class PlayerTests : SceneTest
 		Hold(1.1f);
 		Host.Run(0.3f);
 		Assert.Equal(Bullet.ArrowType.STUN, Find("Bullet(Clone)").GetComponent<Bullet>().arrowType);
-		Assert.NotNull(Find("ElectricParticle(Clone)"));
+		Assert.True(Find("ElectricParticle(Clone)").audio.isPlaying);
 		Assert.InRange(stunM.transform.parent.localScale.x, 2.4f, 2.5f);
+		Assert.Null(Find("bleedParticle(Clone)"));
 		// A second arrow at the water, its crystal gone, stops nothing else.
 		Host.SetPointer(1280, 360);
 		Host.Run(0.7f);

@@ -123,21 +123,22 @@ public class WorldTests : SceneTest
 		Assert.False(t);
 	}
 
-	[Fact] // Job 22: TrackPosition reports each second, TrackPlayer a death once and its totals once.
+	[Fact] // Job 22: TrackPosition reports each second, TrackPlayer a death once and its totals once, at the teleporter.
 	public void AnalyticsEvents ()
 	{
 		GameObject player = null;
-		TrackPlayer track = null;
 		Load("Track", () => {
 			player = Player(1);
-			track = At("Tracker", 0).AddComponent<TrackPlayer>();
+			At("TrackPlayer", 0).AddComponent<TrackPlayer>();
 			At("Orb", 3, 4).AddComponent<TrackPosition>().isActive = true;
+			At("Portal", 20, 0, "Untagged", 2).AddComponent<LevelTeleporter>().levelToGo = "Next";
 		});
 		Host.Run(1.05f);
 		player.GetComponent<PlayerProperties>().TakeDamage(10);
 		Host.Run(1);
-		track.SendData();
-		track.SendData();
+		player.transform.position = new Vector3(20, 0, 0);
+		Host.Step();
+		Assert.Equal("Next", Application.loadedLevelName);
 		Assert.Equal(2, GA.Events.Count(e => e.Key == "OrbPosition" && (Vector3)e.Value == new Vector3(3, 4, 0)));
 		Assert.Equal(Vector3.right, (Vector3)GA.Events.Single(e => e.Key == "Player Death Position").Value);
 		Assert.Equal(1f, GA.Events.Single(e => e.Key == "Player death count").Value);
@@ -165,6 +166,7 @@ public class WorldTests : SceneTest
 		drop.rigidbody.velocity = new Vector3(2, 0, 0);
 		Host.Run(0.5f);
 		Assert.InRange(Z(drop), -90, -45);
+		Assert.InRange(drop.renderer.material.color.a, 0.01f, 0.99f);
 		Assert.True(spark);
 		Host.Run(0.5f);
 		Assert.InRange(Z(sign), 25, 31);

@@ -31,6 +31,8 @@ namespace UnityEngine
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		public Rect pixelInset;
 
+		public bool HitTest (Vector3 screenPosition) { return ScreenRect().Contains(screenPosition); }
+
 		// Its place on the screen: the viewport position of its transform plus the pixel inset.
 		internal Rect ScreenRect ()
 		{

@@ -29,6 +29,7 @@ namespace UnityEngine
 		public static bool GetButton (string name) { return Host.buttonsNow.Contains(name); }
 		public static bool GetButtonDown (string name) { return Host.buttonsNow.Contains(name) && !Host.buttonsBefore.Contains(name); }
 		public static bool GetButtonUp (string name) { return !Host.buttonsNow.Contains(name) && Host.buttonsBefore.Contains(name); }
+		public static bool GetMouseButtonDown (int button) { return button == 0 && Host.mouseNow && !Host.mouseBefore; }
 		public static float GetAxis (string name) { float v; return Host.axes.TryGetValue(name, out v) ? v : 0f; }
 	}
 
@@ -96,7 +97,8 @@ namespace UnityEngine
 					string[] kv = pair.Split('=');
 					MemberInfo m = type.GetMember(kv[0]).First();
 					Type t = m is FieldInfo ? ((FieldInfo)m).FieldType : ((PropertyInfo)m).PropertyType;
-					object v = t == typeof(Vector3) ? Vec(kv[1]) : t.IsEnum ? Enum.Parse(t, kv[1]) : Convert.ChangeType(kv[1], t, System.Globalization.CultureInfo.InvariantCulture);
+					// An asset is named by its Resources path, e.g. clip=WorldSFX/Stun.
+					object v = typeof(Object).IsAssignableFrom(t) ? Load(kv[1], t) : t == typeof(Vector3) ? Vec(kv[1]) : t.IsEnum ? Enum.Parse(t, kv[1]) : Convert.ChangeType(kv[1], t, System.Globalization.CultureInfo.InvariantCulture);
 					if (m is FieldInfo) ((FieldInfo)m).SetValue(c, v); else ((PropertyInfo)m).SetValue(c, v);
 				}
 			}
