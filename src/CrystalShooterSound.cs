@@ -42,9 +42,7 @@ public class CrystalShooterSound : MonoBehaviour {
 	
 	public void PlayShootSfx () {
 		if( source != null ) {
-			// Picks from 0 to length-1 (0..4), not shootClip.Length, so an inspector array shorter
-			// than 5 can index out of range.
-			playIndex = Random.Range(0, length);
+			playIndex = Random.Range(0, shootClip.Length);
 			if( shootClip[playIndex] != null ) {
 				source.clip = shootClip[playIndex];
 				source.volume = volume;

@@ -66,6 +66,7 @@ public class GUIDialogHandler : MonoBehaviour {
 	bool bFadeUp = false;
 
 	float timer;
+	bool loadingDialog = false;
 
 	public bool Cinematic
 	{
@@ -304,7 +305,8 @@ public class GUIDialogHandler : MonoBehaviour {
 		}
 		else if(Application.isWebPlayer)
 		{
-			// Asynchronous: dialogs stay unset until the download finishes.
+			// Asynchronous: the last file's lines stay until the download finishes; the timer waits for it.
+			loadingDialog = true;
 			StartCoroutine(LoadDialogFromWeb());
 		}
 		else if(Application.isPlaying)
@@ -344,6 +346,8 @@ public class GUIDialogHandler : MonoBehaviour {
 	{
 		// Each pass waits the current line's duration, then moves on. After the last line's wait,
 		// the index passes the end and the loop exits.
+		while(loadingDialog)
+			yield return null;
 		while(curDialogLength <= dialogLength-1)
 		{
 			yield return new WaitForSeconds(textDuration);
@@ -401,6 +405,7 @@ public class GUIDialogHandler : MonoBehaviour {
 			TalkChecker();
 			textDuration = dialogs[curDialogLength].duration;
 		}
+		loadingDialog = false;
 	}
 
 	void BlinkingSkipText(float PosX)

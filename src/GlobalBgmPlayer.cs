@@ -95,7 +95,8 @@ public class GlobalBgmPlayer : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (globalSettings != null && globalSettings.GetComponent<GlobalVar>() != null) {
+		// Only a change of the setting is applied, so a running fade-out is not overridden.
+		if (globalSettings != null && globalSettings.GetComponent<GlobalVar>() != null && volume != globalSettings.GetComponent<GlobalVar>().BGMVolume) {
 			volume = globalSettings.GetComponent<GlobalVar>().BGMVolume;
 			// The end source is not refreshed here, so a volume change only reaches it on its next
 			// PlaySourceEnd.

@@ -280,8 +280,8 @@ public class PlayerShoot : MonoBehaviour
 				if(fullcharged == false)
 				{
 					fullcharged = true;
-                    // Zeroed once fully charged; the next weak shot resets it to 1 before use.
-                    this.failArrowForce = 0;
+                    // Back to 1 once fully charged, so the next weak shot builds up from the same base.
+                    this.failArrowForce = 1.0f;
 				}
 			}
 

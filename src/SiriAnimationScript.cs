@@ -169,7 +169,8 @@ public class SiriAnimationScript : MonoBehaviour {
             playCaptureAnimation();
         }
 
-        UpdateTalkingAnimation();
+        if (guiHandler)
+            UpdateTalkingAnimation();
 
         // This must run after the triggers above so changes made this frame show up at once.
         animMainState.Update(Time.deltaTime);
@@ -219,9 +220,6 @@ public class SiriAnimationScript : MonoBehaviour {
 
     void UpdateTalkingAnimation()
     {
-        
-        // guiHandler is used without a null check, so every scene this runs in needs a
-        // GuiDialogHandler object.
         if(Application.loadedLevelName == "Alpha_Level1")
         {
             // In this scene talking is ignored while a hold or capture is pending or a hold has

@@ -25,6 +25,7 @@ public class SmoothCamera2D : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
+		newPosition = transform.position;
 		if (player == null)
 			player = GameObject.Find("Player");
 		if (cameraTarget == null) {

@@ -71,7 +71,7 @@ public class SoundEnvironment : MonoBehaviour
 
         if (sfxArrowHit.Length == 0)
         { 
-            // Five entries to match Random.Range(0, 5) in PlayArrowHitWall.
+            // Five entries, ArrowImpact_1 to ArrowImpact_5.
             sfxArrowHit = new AudioClip[5];
             sfxArrowHit[0] = Resources.Load("WorldSFX/ArrowImpact_1") as AudioClip;
             sfxArrowHit[1] = Resources.Load("WorldSFX/ArrowImpact_2") as AudioClip;
@@ -156,13 +156,13 @@ public class SoundEnvironment : MonoBehaviour
 
         if (isSiriTaken)
         {
-            // Shares DoorSFXTimer with FadeDoorSFX and never resets it, so after the first expiry
-            // the flag clears on the very next frame it is set.
+            // Shares DoorSFXTimer with FadeDoorSFX; it is reset on expiry for the next cutscene.
             DoorSFXTimer += Time.deltaTime;
 
             if (DoorSFXTimer > 2.0f)
             {
                 isSiriTaken = false;
+                DoorSFXTimer = 0;
             }
         }
 
@@ -177,12 +177,12 @@ public class SoundEnvironment : MonoBehaviour
 
         if (isLevelOneCutscene)
         {
-            // CutsceneTimer is not reset either, so only the first cutscene lasts two seconds.
             CutsceneTimer += Time.deltaTime;
 
             if (CutsceneTimer > 2.0f)
             {
                 isLevelOneCutscene = false;
+                CutsceneTimer = 0;
             }
         }
 
@@ -190,11 +190,11 @@ public class SoundEnvironment : MonoBehaviour
         {
             Chapter4Timer += Time.deltaTime;
 
-            // After about one second of wall-rise sound the music switches once; Chapter4Timer is
-            // not reset, so a second sequence switches on the next frame.
+            // After about one second of wall-rise sound the music switches once.
             if (Chapter4Timer > 1.0f)
             {
                 isChapter4Playing = false;
+                Chapter4Timer = 0;
                 PlayChapter4BGM2();
             }
         }
@@ -343,8 +343,7 @@ public class SoundEnvironment : MonoBehaviour
     private int playIndex;
     public void PlayArrowHitWall()
     {
-        // Random.Range on ints excludes the upper bound: indices 0 to 4.
-        playIndex = Random.Range(0, 5);
+        playIndex = Random.Range(0, sfxArrowHit.Length);
 
         // A null clip skips the sound instead of playing whatever slot 1 held last.
         if (sfxArrowHit[playIndex] != null)
@@ -371,6 +370,7 @@ public class SoundEnvironment : MonoBehaviour
     public void PlayDoorSFX()
     {
         // Rolloff and pan are set after Play; with pan 0 the sound is 2D either way.
+        AudioSrc[0].clip = SFXClips[0];
         AudioSrc[0].volume = volume;
         AudioSrc[0].Play();
         AudioSrc[0].rolloffMode = AudioRolloffMode.Linear;
@@ -398,7 +398,7 @@ public class SoundEnvironment : MonoBehaviour
 
     public void PlayChapter4Sequence()
     {
-        // Replaces slot 0's door clip, so later PlayDoorSFX calls play the wall-rise sound.
+        // Borrows slot 0; PlayDoorSFX puts the door clip back.
         AudioClip clip = new AudioClip();
         clip = Resources.Load("WorldSFX/Wall_Rise_C4") as AudioClip;
 
@@ -433,8 +433,7 @@ public class SoundEnvironment : MonoBehaviour
     private GameObject PoisonDropSFX;
     public void PlayPoisonDropSFX(Vector3 SoundPosition)
     {
-        // Picks index 0 or 1, so PoisonDropSFXClips needs at least two entries.
-        int playIndex = Random.Range(0, 2);
+        int playIndex = Random.Range(0, PoisonDropSFXClips.Length);
 
         PoisonDropAudioSrc.clip = PoisonDropSFXClips[playIndex];
         PoisonDropAudioSrc.Play();
@@ -456,7 +455,7 @@ public class SoundEnvironment : MonoBehaviour
     private AudioSource worldSource;
     public void PlayRockHitSFX()
     {
-        playIndex = Random.Range(0, 2);
+        playIndex = Random.Range(0, sfxRockHit.Length);
 
         if (sfxRockHit[playIndex] != null)
         {
@@ -492,7 +491,7 @@ public class SoundEnvironment : MonoBehaviour
                     // Drops 0.5 per second: from 1.0, silent about two seconds after the
                     // half-second delay.
                     DoorSFXVolume -= 0.5f * Time.deltaTime;
-                    AudioSrc[0].volume = volume;
+                    AudioSrc[0].volume = volume * DoorSFXVolume;
                 }
                 else
                 {

@@ -47,8 +47,8 @@ public class TrackPlayer : MonoBehaviour {
 	public void Reset()
 	{
 		deathCount = 0;
-		// After Reset, the next SendData measures time from the start of the game.
-		startTime = 0;
+		// After Reset, the next SendData measures time from the reset.
+		startTime = Time.time;
 		endTime = 0;
 		curTime = 0;
 	}

@@ -105,11 +105,11 @@ public class PiecesTests : SceneTest
 		Assert.Equal(0, A(text));
 	}
 
-	static Spine.Skeleton Siri (string level)
+	static Spine.Skeleton Siri (string level, bool dialogs = true)
 	{
 		Load(level, () => {
 			Make("Player").AddComponent<PlayerProperties>();
-			Make("GuiDialogHandler").AddComponent<GUIDialogHandler>();
+			if (dialogs) Make("GuiDialogHandler").AddComponent<GUIDialogHandler>();
 			Skel("Siri", 0).AddComponent<SiriAnimationScript>();
 		});
 		foreach (string name in new[] { "Beginning", "Talking", "SittingDown" }) S(F("Siri")).Data.AnimationLengths[name] = 1;
@@ -153,6 +153,11 @@ public class PiecesTests : SceneTest
 		gui.Activate = true;
 		Host.Step();
 		Assert.Equal("Talking", s.Animation);
+
+		// A scene without the dialog handler still animates her.
+		s = Siri("Alpha_Level12", false);
+		Press(KeyCode.H);
+		Assert.Equal("Beginning", s.Animation);
 	}
 
 	[Fact]

@@ -105,7 +105,7 @@ public class SoundTests : SceneTest
 		Assert.Equal(0f, a.volume);
 	}
 
-	// Job 11: SoundEnvironment's effects at GlobalVar's SFX volume, chapter 4 switching the music, a poison drop's splash, CrystalShooterSound.
+	// Job 11: SoundEnvironment's effects at GlobalVar's SFX volume, chapter 4 switching the music, a poison drop's splash, CrystalShooterSound with its own clips.
 	[Fact]
 	public void WorldSoundsPlayAtSfxVolume ()
 	{
@@ -135,6 +135,10 @@ public class SoundTests : SceneTest
 			heard.UnionWith(env.GetComponentsInChildren<AudioSource>().Where(a => a.isPlaying && a.volume == 0.4f).Select(a => a.clip.name));
 		}
 		Assert.Superset(new System.Collections.Generic.HashSet<string> { "Totem5", "ObjAppear4", "Rock_Fall2" }, heard);
+		// An inspector array of fewer than five shots picks only from its own.
+		crystal.shootClip = new[] { new AudioClip("Shot", 30) };
+		for (int i = 0; i < 20; i++) crystal.PlayShootSfx();
+		Plays(crystal, "Shot", 0.4f);
 		env.PlayChapter4Sequence();
 		Plays(env, "Wall_Rise_C4", 0.4f);
 		Host.Run(1.1f);

@@ -123,7 +123,7 @@ public class WorldTests : SceneTest
 		Assert.False(t);
 	}
 
-	[Fact] // Job 22: TrackPosition reports each second, TrackPlayer a death once and its totals once, at the teleporter.
+	[Fact] // Job 22: TrackPosition reports each second, TrackPlayer a death once and its totals since its reset once, at the teleporter.
 	public void AnalyticsEvents ()
 	{
 		GameObject player = null;
@@ -134,6 +134,7 @@ public class WorldTests : SceneTest
 			At("Portal", 20, 0, "Untagged", 2).AddComponent<LevelTeleporter>().levelToGo = "Next";
 		});
 		Host.Run(1.05f);
+		GameObject.Find("TrackPlayer").GetComponent<TrackPlayer>().Reset();
 		player.GetComponent<PlayerProperties>().TakeDamage(10);
 		Host.Run(1);
 		player.transform.position = new Vector3(20, 0, 0);
@@ -142,7 +143,7 @@ public class WorldTests : SceneTest
 		Assert.Equal(2, GA.Events.Count(e => e.Key == "OrbPosition" && (Vector3)e.Value == new Vector3(3, 4, 0)));
 		Assert.Equal(Vector3.right, (Vector3)GA.Events.Single(e => e.Key == "Player Death Position").Value);
 		Assert.Equal(1f, GA.Events.Single(e => e.Key == "Player death count").Value);
-		Assert.InRange((float)GA.Events.Single(e => e.Key == "Player time taken on level").Value, 2f, 2.1f);
+		Assert.InRange((float)GA.Events.Single(e => e.Key == "Player time taken on level").Value, 1f, 1.05f);
 	}
 
 	[Fact] // Job 23: Rotate, CircleLogo, ChangeColor, particle_glow_script, FeedbackParticle, deathTimer, die_when_created, bulletDrop over time.
